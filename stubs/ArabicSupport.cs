@@ -1,0 +1,4 @@
+// Stand-in for the ArabicSupport library: MainMenu names its namespace and calls none of its members.
+namespace ArabicSupport
+{
+}
