@@ -217,9 +217,21 @@ public class MainMenu : MonoBehaviour
 	}
 	public void UpdateTank_Back()
 	{
+		tankNumber--;
+		if(tankNumber<=0)
+		{
+			tankNumber =Tanks.Length;
+		}
+		Tank.sprite = Tanks[tankNumber-1];
 	}
 	public void UpdateTank_Next()
 	{
+		tankNumber++;
+		if(tankNumber>Tanks.Length)
+		{
+			tankNumber =1;
+		}
+		Tank.sprite = Tanks[tankNumber-1];
 	}
 	#endregion
 
