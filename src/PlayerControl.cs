@@ -138,9 +138,9 @@ public class PlayerControl : MonoBehaviour
 	{
 		// Check the random chance of taunting.
 		float tauntChance = Random.Range(0f, 100f);
-		// A taunt plays only when the roll is above tauntProbability, so a higher value gives
-		// fewer taunts.
-		if(tauntChance > tauntProbability)
+		// A taunt plays only when the roll is below tauntProbability, so the value is the chance
+		// in percent.
+		if(tauntChance < tauntProbability)
 		{
 			// Wait for tauntDelay number of seconds.
 			yield return new WaitForSeconds(tauntDelay);
