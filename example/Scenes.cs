@@ -35,11 +35,14 @@ public static class Scenes
 
 	static T[] Blanks<T> (string name, int count) where T : Object, new () => Enumerable.Range (1, count).Select (i => new T { name = name + i }).ToArray ();
 
+	// The object that keeps the chosen character and tank; the first one made stays Config._config.
+	public static Config MakeConfig () => Make ("Config", tag: "Config").AddComponent<Config> ();
+
 	public static MainMenu BuildMenu ()
 	{
 		Application.LoadLevel (0);
 		Make ("Main Camera", tag: "MainCamera");
-		Make ("Config", tag: "Config").AddComponent<Config> ();
+		MakeConfig ();
 		GameObject title = Make ("Title");
 		title.AddComponent<Image> ();
 		SetTexture texture = title.AddComponent<SetTexture> ();
@@ -103,7 +106,7 @@ public static class Scenes
 	{
 		Application.LoadLevel (level + 1);
 		if (!Config._config)
-			Make ("Config", tag: "Config").AddComponent<Config> ();
+			MakeConfig ();
 		Make ("HealthBar").AddComponent<SpriteRenderer> ();
 		GameObject healthGroup = Make ("HealthGroup");
 		Make ("health", healthGroup.transform);

@@ -38,7 +38,7 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void TheBarrelStopsAt45And345AndShowsTheChosenTank ()
 	{
-		new GameObject ("Config") { tag = "Config" }.AddComponent<Config> ().TankNumber = 3;
+		Scenes.MakeConfig ().TankNumber = 3;
 		PlayerControl player = Scenes.BuildLevel (1);
 		Assert.Same (player.BarrelTanks[2], player.barrel.GetChild (0).GetComponent<SpriteRenderer> ().sprite);
 		Host.axes["Vertical"] = 1;
@@ -144,7 +144,7 @@ public class LevelTests : SceneTest
 	[InlineData (2, "ouch5 ouch6")]
 	public void AnEnemyTouchHurtsPushesAwayAndPlaysTheCharactersOuch (int character, string clips)
 	{
-		new GameObject ("Config") { tag = "Config" }.AddComponent<Config> ().CharacterNumber = character;
+		Scenes.MakeConfig ().CharacterNumber = character;
 		PlayerControl player = Scenes.BuildLevel (1);
 		PlayerHealth health = player.GetComponent<PlayerHealth> ();
 		Scenes.Run (101);

@@ -28,7 +28,7 @@ public class MenuTests : SceneTest
 		PlayerPrefs.SetInt ("GAME_SOUND", 1);
 		MainMenu menu = Scenes.BuildMenu ();
 		Config first = Config._config;
-		new GameObject ("Config") { tag = "Config" }.AddComponent<Config> ();
+		Scenes.MakeConfig ();
 		Scenes.Run (1);
 		Assert.Equal (0, PlayerPrefs.GetInt ("Tank1"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("Bounce"));
