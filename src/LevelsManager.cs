@@ -91,7 +91,7 @@ public class LevelsManager : MonoBehaviour
 		if(pageNumber == 5)
 		{
 			nextBtn.SetActive(false);
-			levelsButton[5].GetComponent<Button>().enabled = true;
+			levelsButton[5].GetComponent<Button>().enabled = PlayerPrefs.GetInt("level30") != 0;
 		}
 		else
 		{

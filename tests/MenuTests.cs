@@ -210,6 +210,7 @@ public class LevelSelectTests : SceneTest
 		Assert.Equal (5, levels.pageNumber);
 		Assert.Equal ("25", Part (levels, 0, "LevelName").GetComponent<Text> ().text);
 		Assert.True (levels.prevBtn.activeSelf && !levels.nextBtn.activeSelf);
+		Assert.False (levels.levelsButton[5].GetComponent<Button> ().enabled);
 		levels.NextPage ();
 		Assert.Equal (1, levels.pageNumber);
 		Assert.Equal ("1", Part (levels, 0, "LevelName").GetComponent<Text> ().text);
