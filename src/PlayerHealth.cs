@@ -60,7 +60,7 @@ public class PlayerHealth : MonoBehaviour
 		if (col.gameObject.tag == "Enemy" && (Time.time > lastHitTime + repeatDamagePeriod)) {
 			// Make sure the player can still take damage.
 			if (health > 0f) {
-				TakeDamage (col.transform, 20);
+				TakeDamage (col.transform, damageAmount);
 				lastHitTime = Time.time;
 			} else {
 				// Otherwise, Disable everything for player to make him like he Fell off the world.
@@ -143,6 +143,7 @@ public class PlayerHealth : MonoBehaviour
 		NoOfHits++;
 		if (healthBars.Count == 0) {
 			gameOver ();
+			return;
 		}
 		// Health segments follow the hit count, not the health value. Up to scene index 11, every
 		// third hit removes one, so with 7 segments hit 21 clears the last and hit 22 ends the

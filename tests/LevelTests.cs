@@ -149,13 +149,13 @@ public class LevelTests : SceneTest
 		PlayerHealth health = player.GetComponent<PlayerHealth> ();
 		Scenes.Run (101);
 		Touch (player.gameObject, "Enemy");
-		Assert.Equal (80, health.health);
+		Assert.Equal (90, health.health);
 		Vector2 push = player.GetComponent<Rigidbody2D> ().velocity;
 		Assert.True (push.x < 0 && push.y > 0);
 		Assert.Contains (GameObject.Find ("One shot audio").GetComponent<AudioSource> ().clip.name, clips.Split (' '));
 		Scenes.Run (90);
 		Touch (player.gameObject, "Enemy");
-		Assert.Equal (80, health.health);
+		Assert.Equal (90, health.health);
 	}
 
 	[Theory]
@@ -187,6 +187,8 @@ public class LevelTests : SceneTest
 		Host.Press (KeyCode.A);
 		Scenes.Run (1);
 		Assert.True (!GameObject.Find ("Player") && GameObject.Find ("Explosion(Clone)"));
+		GameObject.Find ("Explosion(Clone)").SetActive (false);
+		Assert.False (GameObject.Find ("Explosion(Clone)"));
 		Scenes.Run (95);
 		Assert.True (GameObject.Find ("StartPoint"));
 		Scenes.Run (10);
