@@ -20,7 +20,7 @@ public class Gun : MonoBehaviour
 			Vector3 direction = transform.rotation * Vector3.right;
 			if (!playerCtrl.facingRight)
 				direction.x = -direction.x;
-			Rigidbody2D bulletInstance = Instantiate (rocket, transform.position, transform.rotation) as Rigidbody2D;
+			Rigidbody2D bulletInstance = Instantiate (rocket, transform.position, transform.rotation);
 			bulletInstance.velocity = direction * speed;
 		}
 	}

@@ -30,7 +30,7 @@ public class Rocket : MonoBehaviour
 		Quaternion randomRotation = Quaternion.Euler(0f, 0f, Random.Range(0f, 360f));
 
 		// Instantiate the explosion where the rocket is with the random rotation.
-		GameObject boom = Instantiate(explosion, transform.position, randomRotation) as GameObject;
+		GameObject boom = Instantiate(explosion, transform.position, randomRotation);
 
 		Object.Destroy(boom,0.5f);
     }
