@@ -318,8 +318,7 @@ public class MainMenu : MonoBehaviour
 
 	void deleteExtraConfig()
 	{
-		GameObject[] saveGame = new GameObject[10];
-		saveGame = GameObject.FindGameObjectsWithTag ("Config");
+		GameObject[] saveGame = GameObject.FindGameObjectsWithTag ("Config");
 		int i = 0;
 		foreach (GameObject game in saveGame) {
 			if (i != 0) {

@@ -184,7 +184,7 @@ public class PlayerHealth : MonoBehaviour
 	}
 	void gameOver()
 	{
-		GameObject boom = Instantiate(explosion, transform.root.transform.position, Quaternion.identity);
+		GameObject boom = Instantiate(explosion, transform.root.position, Quaternion.identity);
 		
 		GameManager._gameManager.RestGame (2f);
 		// The explosion lasts 0.5 seconds; the player object is removed at once.
